@@ -200,6 +200,16 @@ namespace LMTwitter
 
         #endregion
 
+        /// <summary>
+        /// Called by the host after creating the tab: fills it, then lets the user's later choices
+        /// change the object.
+        /// </summary>
+        public void Init()
+        {
+            FillTab();
+            this.m_blnInitDone = true;
+        }
+
         public void Reset(OBJTwitter objmanage, CLMObject obj)
         {
             this.m_blnInitDone = false;
