@@ -357,6 +357,9 @@ namespace LMTwitter
                 }
             }
             // build list
+            // A refill after Init is not the user's choice, so the handler skips it.
+            bool initDone = m_blnInitDone;
+            m_blnInitDone = false;
             cbxWidgets.DataSource = m_obj.m_widgetsItems.ToList();
             cbxWidgets.DisplayMember = "Value";
             cbxWidgets.ValueMember = "Value";
@@ -368,6 +371,12 @@ namespace LMTwitter
                 // selected.
                 cbxWidgets.SelectedItem = keyValuePair;
             }
+            else
+            {
+                // the binding selected the first widget: show none, as none is stored
+                cbxWidgets.SelectedIndex = -1;
+            }
+            m_blnInitDone = initDone;
         }
 
         private string getTwitterLoginLink()

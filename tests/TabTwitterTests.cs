@@ -67,17 +67,19 @@ namespace LMTwitter.Tests
 				FormWebServicesBrowser.m_lastCreated.Text);
 		}
 
-		[Fact]
-		public void OpenOnLoadedWidgetsListsThemWithTheStoredOneSelected()
+		[Theory]
+		[InlineData("2", 1)]
+		[InlineData("", -1)]
+		public void OpenOnLoadedWidgetsListsThemWithTheStoredOneSelected(string widgetId, int selected)
 		{
 			CLMObject obj = new CLMObject(m_kernel);
-			OBJTwitter objTwitter = Loaded(obj, "2", "1", "first", "2", "second");
+			OBJTwitter objTwitter = Loaded(obj, widgetId, "1", "first", "2", "second");
 			string content = objTwitter.m_content.ToJson();
 			FormWebServicesBrowser browser = FormWebServicesBrowser.m_lastCreated;
 			ComboBox widgets = Widgets(Open(objTwitter, obj));
 
 			Assert.Equal(new[] { "first", "second" }, Names(widgets));
-			Assert.Equal(1, widgets.SelectedIndex);
+			Assert.Equal(selected, widgets.SelectedIndex);
 			Assert.Equal(content, objTwitter.m_content.ToJson());
 			Assert.Empty(m_kernel.m_undoStack);
 			Assert.Same(browser, FormWebServicesBrowser.m_lastCreated);
