@@ -23,9 +23,9 @@ namespace LMTwitter
 
 		public OBJTwitter(CLMObject obj)
 		{
-			object tmp = null;
-			obj.GetKernel(out tmp);
-			this.m_kernel = (CLMKernel)tmp;
+			object kernel = null;
+			obj.GetKernel(out kernel);
+			this.m_kernel = (CLMKernel)kernel;
 
 			m_content = new JsonData();
 			m_content["twitterWidgetsLoaded"] = false;

@@ -33,9 +33,9 @@ namespace LMTwitter
             this.m_obj = objmanage;
             this.m_objwrp = obj;
 
-            object tmp = this.m_kernel;
-            this.m_objwrp.GetKernel(out tmp);
-            this.m_kernel = (CLMKernel)tmp;
+            object kernel = this.m_kernel;
+            this.m_objwrp.GetKernel(out kernel);
+            this.m_kernel = (CLMKernel)kernel;
             string appLanguage = null;
             m_kernel.GetAppliactionLanguage(out appLanguage);
 
@@ -331,9 +331,9 @@ namespace LMTwitter
                             // Last path segment of the form action, e.g. ".../widgets/123" gives
                             // "123". Used as the dictionary key, so duplicate ids overwrite
                             // earlier entries.
-                            string widgetUsername = liElement.GetElementsByTagName("form")[0].GetAttribute("action").ToString().Split('/').Last().ToString();
+                            string widgetId = liElement.GetElementsByTagName("form")[0].GetAttribute("action").ToString().Split('/').Last().ToString();
                             // push in m_obj.m_widgetsItems
-                            m_obj.m_widgetsItems[widgetUsername] = widgetName;
+                            m_obj.m_widgetsItems[widgetId] = widgetName;
 
                         }
                     }
@@ -417,8 +417,8 @@ namespace LMTwitter
                 // snapshot holds the previous values.
                 if ((string)m_obj.m_content["widgetId"] != keyValuePair.Key)
                 {
-                    object olkobj2 = this.m_objwrp;
-                    this.m_kernel.PushUndoModifyObject(ref olkobj2, false);
+                    object undoObject = this.m_objwrp;
+                    this.m_kernel.PushUndoModifyObject(ref undoObject, false);
                     m_obj.m_content["widgetId"] = keyValuePair.Key;
                     // The stored username is the displayed widget name parsed from the heading,
                     // not the id.
