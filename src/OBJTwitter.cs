@@ -23,7 +23,7 @@ namespace LMTwitter
 
 		public OBJTwitter(CLMObject obj)
 		{
-			object kernel = null;
+			object kernel;
 			obj.GetKernel(out kernel);
 			this.m_kernel = (CLMKernel)kernel;
 

@@ -33,7 +33,7 @@ namespace LMTwitter
             this.m_obj = objmanage;
             this.m_objwrp = obj;
 
-            object kernel = this.m_kernel;
+            object kernel;
             this.m_objwrp.GetKernel(out kernel);
             this.m_kernel = (CLMKernel)kernel;
             string appLanguage = null;
@@ -305,7 +305,7 @@ namespace LMTwitter
             // Throws if the document has no body. WinForms HtmlElement reads the class attribute
             // through the "classname" name.
             HtmlElement bodyTag = document.GetElementsByTagName("body")[0];
-            if (bodyTag.GetAttribute("classname").ToString().IndexOf("logged-in") >= 0)
+            if (bodyTag.GetAttribute("classname").IndexOf("logged-in") >= 0)
             {
                 isLoggedIn = true;
             }
@@ -324,14 +324,14 @@ namespace LMTwitter
                     {
                         // Exact comparison, so an item carrying extra classes besides this one is
                         // skipped.
-                        if (liElement.GetAttribute("classname").ToString() == "widgets-list-item")
+                        if (liElement.GetAttribute("classname") == "widgets-list-item")
                         {
                             // widget name
-                            string widgetName = liElement.GetElementsByTagName("h3")[0].InnerHtml.ToString().Split('@')[1].Split(')')[0];
+                            string widgetName = liElement.GetElementsByTagName("h3")[0].InnerHtml.Split('@')[1].Split(')')[0];
                             // Last path segment of the form action, e.g. ".../widgets/123" gives
                             // "123". Used as the dictionary key, so duplicate ids overwrite
                             // earlier entries.
-                            string widgetId = liElement.GetElementsByTagName("form")[0].GetAttribute("action").ToString().Split('/').Last().ToString();
+                            string widgetId = liElement.GetElementsByTagName("form")[0].GetAttribute("action").Split('/').Last();
                             // push in m_obj.m_widgetsItems
                             m_obj.m_widgetsItems[widgetId] = widgetName;
 
@@ -382,9 +382,8 @@ namespace LMTwitter
         private string getTwitterLoginLink()
         {
             // applicationLanguage
-            string twitterLink = "https://twitter.com/login?redirect_after_login=%2Fsettings%2Fwidgets%3Flang%3D" + m_obj.GetAppliactionLanguage()+
+            return "https://twitter.com/login?redirect_after_login=%2Fsettings%2Fwidgets%3Flang%3D" + m_obj.GetAppliactionLanguage()+
                 "&"+m_obj.GetTwitterQueryAppliactionLanguage();
-            return (twitterLink);
         }
 
         private void btnManage_Click(object sender, EventArgs e)

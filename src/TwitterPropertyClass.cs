@@ -16,12 +16,10 @@ namespace LMTwitter
 	{
 		public TwitterPropertyClass(CLMObject objet, KernelManageObject.CLMManageObject manobjet)
 		{
-			m_obj = null;
             object tmpObjet = objet;
             // The base class takes the object by ref, so it passes through a local object
             // variable.
             base.SetObjectBase(ref tmpObjet); //Appliqué le private field de la classe de base
-            objet = (CLMObject)tmpObjet;
 			this.m_obj = (OBJTwitter)manobjet;
 		}
 
